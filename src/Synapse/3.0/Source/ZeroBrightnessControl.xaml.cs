@@ -46,7 +46,7 @@ namespace Ixtelin.Synapse3.ZeroBrightnessControl
         }
         private void Dec_OnBrightnessChanged(Device device, int value)
         {
-            if (device.Equals(UtilityFunctions.ConvertDevice(Ixtelin.Synapse3.Common.ApplicationSetting._instance.CurrentDevice)))
+            if (device.Equals(UtilityFunctions.ConvertDevice(ApplicationSetting._instance.CurrentDevice)))
             {
                 _isUiCall = false;
                 this.Dispatcher.Invoke(() =>
