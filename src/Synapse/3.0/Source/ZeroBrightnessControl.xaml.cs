@@ -49,10 +49,7 @@ namespace Ixtelin.Synapse3.ZeroBrightnessControl
             if (device.Equals(UtilityFunctions.ConvertDevice(ApplicationSetting._instance.CurrentDevice)))
             {
                 _isUiCall = false;
-                this.Dispatcher.Invoke(() =>
-                {
-                    return BrightnessSlider.Value = value;
-                });
+                this.Dispatcher.Invoke(() => BrightnessSlider.Value = value);
                 _isUiCall = true;
             }
 
